@@ -1,0 +1,11 @@
+namespace ChartboostSDK {
+/// <summary>
+/// Values are implicit, 0 to 2, so reordering the members changes them.
+/// </summary>
+public enum CBStatusBarBehavior
+{
+	Ignore,
+	RespectButtons,
+	Respect,
+}
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class MainMenuAnimationScript : MonoBehaviour {
+	public GameObject img1;
+	public GameObject img2;
+	public GameObject img3;
+	public GameObject img4;
+	int currentImg;
+
+	// Use this for initialization
+	void Start () {
+
+		
+		Time.timeScale = 1;
+		currentImg = 1;
+		// The images rotate every 6 seconds, starting at once and cycling 1 to 4.
+		InvokeRepeating ("playAnimation", 0.0f, 6.0f);
+	}
+
+	void playAnimation(){
+		HideAll ();
+		if (currentImg == 1) {
+			img1.SetActive(true);
+		} else if (currentImg == 2) {
+			img2.SetActive(true);
+		}
+		else if (currentImg == 3) {
+			img3.SetActive(true);
+		}else if (currentImg == 4) {
+			img4.SetActive(true);
+		}
+
+		currentImg++;
+		// After image 4 the cycle wraps back to 1.
+		if(currentImg >4){
+			currentImg=1;
+		}
+	}
+
+	void HideAll(){
+		img1.SetActive (false);
+		img2.SetActive (false);
+		img3.SetActive (false);
+		img4.SetActive (false);
+	}
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
