@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
+using ChartboostSDK;
 
 
 public class GameplayScript : MonoBehaviour {
@@ -48,15 +49,14 @@ public class GameplayScript : MonoBehaviour {
 		int currentlevel = PlayerPrefs.GetInt ("CurrentLevel");
 		print ("currentlevel=" + currentlevel);
 		cash = 0;
-		selectedball = PlayerPrefs.GetInt ("SelectedBus");
+		selectedball = PlayerPrefs.GetInt ("SelectedBus", 1);
 		print (selectedball);
 	
 		Bike.SetActive (true);
 		isGameStarted = false;
 		isGameComplete = false;
 	
-		// SelectedBus is one-based. A stored value of 0, which is the default when the key is
-		// unset, gives index -1.
+		// SelectedBus is one-based, and the first bus is the default when the key is unset.
 		Bike.transform.GetChild (selectedball-1).gameObject.SetActive (true);
 		FindObjectOfType<BikeCamera> ().target = Bike.transform.GetChild (selectedball-1);
 		HideGameButtons ();
@@ -243,6 +243,8 @@ public class GameplayScript : MonoBehaviour {
 	
 	public void ShowGameButtons()
 	{
+		// The play button shows the game buttons, and play begins.
+		isGameStarted = true;
 
 		foreach (GameObject button in GameButtons) {
 			button.SetActive (true);
@@ -255,8 +257,8 @@ public class GameplayScript : MonoBehaviour {
 		// This writes to PlayerPrefs every frame.
 		PlayerPrefs.SetFloat ("Time", Time.fixedTime);
 		
-		// The timer stops while the game is paused. It counts only after isGameStarted is set
-		// elsewhere.
+		// The timer stops while the game is paused. It counts only after ShowGameButtons sets
+		// isGameStarted.
 		if (isGameStarted == true && currentTime > 0 && PauseMenuScript.isGamePaused == false) {
 			currentTime -= Time.deltaTime;
 			TimeText.text = ToMinuteSeconds (currentTime);
@@ -389,5 +391,10 @@ public class GameplayScript : MonoBehaviour {
 			// set it back to 1.
 			Time.timeScale = 0;
 		}
+
+	public void ShowChartboostAd()
+	{
+		Chartboost.showInterstitial (CBLocation.Default);
+	}
 
 }

@@ -6,9 +6,9 @@ public class HammerScript : MonoBehaviour {
 	bool iscamshake;
 	void Update () {
 	
-		// The shake stays enabled because iscamshake is never cleared. The disable call is
-		// scheduled again on every frame.
+		// The shake and its disable 2 s later are set once per hit.
 		if (iscamshake == true) {
+			iscamshake = false;
 			cam.GetComponent<CameraShake>().enabled = true;
 			Invoke ("ShakeDisable", 2f);
 		}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MainMenuScriptNew : MonoBehaviour {
+
+	public static bool isSoundOn;
+}
