@@ -118,5 +118,5 @@ public static class GameplayScene
 		return child;
 	}
 
-	public static Text Label (string name) => new GameObject (name).AddComponent<Text> ();
+	static Text Label (string name) => new GameObject (name).AddComponent<Text> ();
 }
