@@ -23,7 +23,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T> () where T : Object
 		{
-			foreach (GameObject gameObject in Engine.scene.ToArray ()) {
+			foreach (GameObject gameObject in Engine.scene) {
 				T found = gameObject.activeInHierarchy ? gameObject.GetComponent<T> () : null;
 				if (found != null) return found;
 			}
