@@ -39,7 +39,7 @@ public class GameplayScript : MonoBehaviour {
 	public Material[] bikeMaterials;
 	public Material[] trailMaterials;
 	public Transform[] LevelsPrefab;
-	int selectedball;
+	int selectedBus;
 
 	// Use this for initialization
 	void Start () {
@@ -49,16 +49,16 @@ public class GameplayScript : MonoBehaviour {
 		int currentlevel = PlayerPrefs.GetInt ("CurrentLevel");
 		print ("currentlevel=" + currentlevel);
 		cash = 0;
-		selectedball = PlayerPrefs.GetInt ("SelectedBus", 1);
-		print (selectedball);
+		selectedBus = PlayerPrefs.GetInt ("SelectedBus", 1);
+		print (selectedBus);
 	
 		Bike.SetActive (true);
 		isGameStarted = false;
 		isGameComplete = false;
 	
 		// SelectedBus is one-based, and the first bus is the default when the key is unset.
-		Bike.transform.GetChild (selectedball-1).gameObject.SetActive (true);
-		FindObjectOfType<BikeCamera> ().target = Bike.transform.GetChild (selectedball-1);
+		Bike.transform.GetChild (selectedBus-1).gameObject.SetActive (true);
+		FindObjectOfType<BikeCamera> ().target = Bike.transform.GetChild (selectedBus-1);
 		HideGameButtons ();
 		// The GPsound object is enabled only when isSoundOn is false, so the flag's meaning is the
 		// reverse of its name.
@@ -283,7 +283,7 @@ public class GameplayScript : MonoBehaviour {
 	{
 		GameObject.Find ("LevelEnd").transform.GetComponent<Text> ().enabled = true;
 		// The bus is frozen so it cannot move during the delayed end sequence.
-		Bike.transform.GetChild (selectedball-1).gameObject.GetComponent<Rigidbody> ().isKinematic = true;
+		Bike.transform.GetChild (selectedBus-1).gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 		Invoke ("AdsCalling", 2f);
 		Invoke ("pleasewaitImage", 3f);
 		Invoke ("ShowGameComplete", 4f);
@@ -367,10 +367,10 @@ public class GameplayScript : MonoBehaviour {
 	}
 
 	public void pausebuttonclicked(){
-		int level = PlayerPrefs.GetInt ("AdCallNo", 0);
+		int adCallNo = PlayerPrefs.GetInt ("AdCallNo", 0);
 		// Ad calls alternate. Even counts try Unity Ads, and if no ad is ready the interstitial is
 		// shown instead. Odd counts schedule a different ad after one second.
-		if (level %2 == 0) {
+		if (adCallNo %2 == 0) {
 			print ("Call to unity ad");
 			if (Advertisement.IsReady()) {
 				Advertisement.Show();
@@ -384,8 +384,8 @@ public class GameplayScript : MonoBehaviour {
 			Invoke ("ShowChartboostAd", 1f);
 
 		}
-		level++;
-		PlayerPrefs.SetInt ("AdCallNo", level);
+		adCallNo++;
+		PlayerPrefs.SetInt ("AdCallNo", adCallNo);
 			pausedialouge.SetActive (true);
 			// The game is paused by setting timeScale to 0. The buttons that resume play have to
 			// set it back to 1.
