@@ -334,9 +334,7 @@ public class GameplayScript : MonoBehaviour {
 		PlayerPrefs.SetInt ("CurrentLevel", currentLevel);
 		cash = cash + playercontroller.coinscore;
 		RewardText.text = playercontroller.coinscore + string.Empty;
-		int CurrentLevel = currentLevel;
-		float currentTimetaken = currentTime;
-		StarClass.SetStars (CurrentLevel, currentTimetaken, star1, star2, star3);
+		StarClass.SetStars (currentLevel, currentTime, star1, star2, star3);
 		print ("here Web are total levels" + totalLevels);
 		print ("here Web are current level" + currentLevel);
 		// A level is unlocked only when the finished level matches the highest unlocked one.

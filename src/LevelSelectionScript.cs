@@ -27,10 +27,8 @@ public class LevelSelectionScript : MonoBehaviour {
 		print ("selected level = " + selectedLevel);
 
 
-		GameObject levels = Locks;
-		
 		for (int i = 0; i < 10; i++) {
-			locks [i] = levels.transform.GetChild (i).gameObject;
+			locks [i] = Locks.transform.GetChild (i).gameObject;
 		}
 		
 		for (int i = 0; i < 10; i++) {
