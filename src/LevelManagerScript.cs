@@ -13,7 +13,7 @@ public class LevelManagerScript : MonoBehaviour {
 		LevelParent = GameObject.Find ("Levels");
 
 		// The value is read into a local and never used.
-		int totalLevels = PlayerPrefs.GetInt ("CurrentLevel", 1);
+		int currentLevel = PlayerPrefs.GetInt ("CurrentLevel", 1);
 		
 	}
 	
